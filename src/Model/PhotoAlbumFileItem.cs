@@ -1,0 +1,9 @@
+namespace AllaZa.Model
+{
+    public class PhotoAlbumFileItem
+    {
+        public PhotoAlbumFileItem()
+        {
+        }
+    }
+}
