@@ -68,6 +68,15 @@ namespace AllaZa {
         /// <summary>
         ///   Looks up the localized address of the shopping cart API.
         /// </summary>
+        /// <summary>
+        ///   Looks up a localized string similar to http://127.0.0.1:8090/paypal/checkout?token=.
+        /// </summary>
+        public static string Paypal {
+            get {
+                return ResourceManager.GetString("Paypal", resourceCulture);
+            }
+        }
+        
         public static string ShoppingCart {
             get {
                 return ResourceManager.GetString("ShoppingCart", resourceCulture);

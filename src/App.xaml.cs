@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Resources;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Navigation;
 
 using Microsoft.Xna.Framework.Media;

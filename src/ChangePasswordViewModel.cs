@@ -9,7 +9,6 @@ using RestSharp;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Windows;
-using System.Windows.Ink;
 
 namespace AllaZa
 {
@@ -191,7 +190,7 @@ namespace AllaZa
             });
         }
 
-        private void _sendFailureMessage(RestResponse m_restResponse)
+        private void _sendFailureMessage(IRestResponse m_restResponse)
         {
             var m = new DialogMessage(AppResources.LoginView_checkNetwork, null);
             switch (m_restResponse.StatusCode.ToString())

@@ -1,10 +1,6 @@
 using AllaZa.DocDownloadService;
 using System;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media;
-using System.Windows.Media.Animation;
 
 namespace AllaZa
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Windows;
-using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
@@ -180,7 +179,7 @@ namespace AllaZa
             _restRequest.AddParameter("method", "getprice");
             _restRequest.AddParameter("username", StaticStore.UserInfo.UserName);
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
-            _request.ExecuteAsync(_restRequest, (RestResponse m_response) =>
+            _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
                 JArray _j_array = JArray.Parse(m_response.Content);
                 foreach (JToken _j_token in _j_array)
@@ -244,7 +243,7 @@ namespace AllaZa
             _restRequest.AddParameter("method", "getorderid");
             _restRequest.AddParameter("username", StaticStore.UserInfo.UserName);
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
-            _request.ExecuteAsync(_restRequest, (RestResponse m_response) =>
+            _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
                 JObject _j_obg = JObject.Parse(m_response.Content);
                 StaticStore.OrderID = Convert.ToInt32(_j_obg.Value<string>("OrderID"));

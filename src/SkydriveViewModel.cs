@@ -254,6 +254,8 @@ namespace AllaZa
             this.IsProcessing = Visibility.Visible;
             _proxyClient.GetRootsCompleted += (s, e) => 
             {
+                _webItemsList.Clear();
+                _parentFoldersList.Clear();
                 foreach (var item in e.Result)
                 {
                     _webItemsList.Add(item);

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Net;
 using System.Net.NetworkInformation;
 using GalaSoft.MvvmLight;
@@ -166,7 +165,7 @@ namespace AllaZa.ViewModel
             _restRequest.AddParameter("username", this.UserName);
             _restRequest.AddParameter("password", pass);
 
-            _request.ExecuteAsync(_restRequest, (RestResponse m_restResponse) =>
+            _request.ExecuteAsync(_restRequest, (IRestResponse m_restResponse) =>
             {
                 // If successful login
                 if (m_restResponse.StatusCode == System.Net.HttpStatusCode.OK)
@@ -289,7 +288,7 @@ namespace AllaZa.ViewModel
         /// Send out failure login message
         /// </summary>
         /// <param name="m_restResponse"></param>
-        private void _sendFailureLoginMessage(RestResponse m_restResponse)
+        private void _sendFailureLoginMessage(IRestResponse m_restResponse)
         {
             DialogMessage m_message = new DialogMessage(AppResources.LoginView_checkNetwork, null);
 

@@ -1,4 +1,5 @@
 using AllaZa.DocDownloadService;
+using AllaZa.View;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Xna.Framework.Media;
@@ -115,6 +116,7 @@ namespace AllaZa.ViewModel
 
         public void AddToCart()
         {
+            WebDownloadViewModel.AddToCart<PhotoAlbumView>(FileList);
         }
         /// <summary>
         /// get photos from the media library

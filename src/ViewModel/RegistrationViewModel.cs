@@ -185,7 +185,7 @@ namespace AllaZa.ViewModel
             temp_restRequest.AddParameter("email", Email);
             temp_restRequest.AddParameter("contactnum", ContactNo);
 
-            temp_restClient.ExecuteAsync(temp_restRequest, (RestResponse m_restResponse) =>
+            temp_restClient.ExecuteAsync(temp_restRequest, (IRestResponse m_restResponse) =>
             {
                 if (m_restResponse.StatusCode == System.Net.HttpStatusCode.OK)
                 {

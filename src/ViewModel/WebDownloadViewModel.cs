@@ -71,6 +71,14 @@ namespace AllaZa.ViewModel
 
         public void AddToCart()
         {
+            AddToCart<WebDownloadView>(FileList);
+        }
+
+        /// <summary>
+        /// Adds the ticked files of the page's list to the cart, each file once, and goes back
+        /// </summary>
+        public static void AddToCart<TView>(ObservableCollection<FileItem> FileList)
+        {
             if (StaticStore.OrderList == null) { StaticStore.OrderList = new ObservableCollection<FileItem>(); }
 
             int addCount = 0;
@@ -106,7 +114,7 @@ namespace AllaZa.ViewModel
                 });
                 message.Caption = AppResources.Success;
                 message.Button = MessageBoxButton.OK;
-                Messenger.Default.Send<DialogMessage, WebDownloadView>(message);
+                Messenger.Default.Send<DialogMessage, TView>(message);
             }
             else { App.PhoneApplicationFrameGoBack(); }
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Navigation;
-using System.Windows.Media.Animation;
 using System.Resources;
 using Microsoft.Phone.Controls;
 using GalaSoft.MvvmLight.Messaging;

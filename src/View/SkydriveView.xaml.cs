@@ -6,9 +6,9 @@ using System.Windows.Navigation;
 
 namespace AllaZa
 {
-    public partial class PaypalView : PhoneApplicationPage
+    public partial class SkydriveView : PhoneApplicationPage
     {
-        public PaypalView()
+        public SkydriveView()
         {
             InitializeComponent();
         }
@@ -32,7 +32,11 @@ namespace AllaZa
         }
         private void _handleNavigationMessage(Uri m_uri)
         {
-            NavigationService.Navigate(m_uri);
+            try
+            {
+                NavigationService.Navigate(m_uri);
+            }
+            catch (Exception) { }
         }
     }
 }

@@ -1,44 +1,38 @@
+using AllaZa.ViewModel;
+using GalaSoft.MvvmLight.Messaging;
+using Microsoft.Phone.Controls;
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Navigation;
-using System.Windows.Media.Animation;
-using Microsoft.Phone.Controls;
-using Microsoft.Phone.Shell;
-using GalaSoft.MvvmLight.Messaging;
 
 namespace AllaZa
 {
-    public partial class ChangePasswordView : PhoneApplicationPage
+    public partial class PaypalView : PhoneApplicationPage
     {
-        public ChangePasswordView()
+        public PaypalView()
         {
             InitializeComponent();
+            ((WebBrowser)FindName("Browser")).Navigating += (s, e) => ((PaypalViewModel)DataContext).BrowserNavigating(e.Uri);
         }
 
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
-
             Messenger.Default.Register<DialogMessage>(this, _handleDialogMessage);
             Messenger.Default.Register<Uri>(this, _handleNavigationMessage);
+            Messenger.Default.Register<GenericMessage<Uri>>(this, m_message => ((WebBrowser)FindName("Browser")).Navigate(m_message.Content));
             base.OnNavigatedTo(e);
         }
-
         protected override void OnNavigatedFrom(NavigationEventArgs e)
         {
             Messenger.Default.Unregister(this);
             base.OnNavigatedFrom(e);
         }
-
         private void _handleDialogMessage(DialogMessage m_message)
         {
-            if (m_message == null)
-                return;
-            MessageBoxResult m_result = MessageBox.Show(m_message.Content, m_message.Caption, m_message.Button);
-            if (m_message.Callback != null)
-                m_message.Callback(m_result);
+            if (m_message == null) { return; }
+            MessageBoxResult temp_result = MessageBox.Show(m_message.Content, m_message.Caption, m_message.Button);
+            if (m_message.Callback != null) { m_message.Callback(temp_result); }
         }
-
         private void _handleNavigationMessage(Uri m_uri)
         {
             NavigationService.Navigate(m_uri);

@@ -19,6 +19,7 @@ namespace AllaZa
             // dialogs or navigates.
             Messenger.Default.Register<GalaSoft.MvvmLight.Messaging.DialogMessage>(this, _handleDialogMessage);
             Messenger.Default.Register<Uri>(this, _handleNavigationMessage);
+            Messenger.Default.Register<GenericMessage<Uri>>(this, m_message => ((WebBrowser)FindName("WebViewBrowser")).Navigate(m_message.Content));
             base.OnNavigatedTo(e);
         }
 

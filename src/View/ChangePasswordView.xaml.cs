@@ -1,0 +1,45 @@
+using System;
+using System.Windows;
+using System.Windows.Navigation;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Shell;
+using GalaSoft.MvvmLight.Messaging;
+
+namespace AllaZa
+{
+    public partial class ChangePasswordView : PhoneApplicationPage
+    {
+        public ChangePasswordView()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+
+            Messenger.Default.Register<DialogMessage>(this, _handleDialogMessage);
+            Messenger.Default.Register<Uri>(this, _handleNavigationMessage);
+            base.OnNavigatedTo(e);
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            Messenger.Default.Unregister(this);
+            base.OnNavigatedFrom(e);
+        }
+
+        private void _handleDialogMessage(DialogMessage m_message)
+        {
+            if (m_message == null)
+                return;
+            MessageBoxResult m_result = MessageBox.Show(m_message.Content, m_message.Caption, m_message.Button);
+            if (m_message.Callback != null)
+                m_message.Callback(m_result);
+        }
+
+        private void _handleNavigationMessage(Uri m_uri)
+        {
+            NavigationService.Navigate(m_uri);
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows;
+using AllaZa.Server;
+using GalaSoft.MvvmLight.Messaging;
+using Microsoft.Phone.Tasks;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AllaZa.Tests
+{
+    /// <summary>A launch of the app on the phone stand-in, against the backend replacement; closing it
+    /// raises Closing as the phone does.</summary>
+    public sealed class Phone : IDisposable
+    {
+        private static readonly string Temp = Path.Combine(Path.GetTempPath(), "allaza-tests-" + Process.GetCurrentProcess().Id);
+        private static readonly Lazy<BackendServer> _server = new Lazy<BackendServer>(() =>
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "AllaZa.slnx")))
+                root = Path.GetDirectoryName(root);
+            BackendServer server = new BackendServer(Path.Combine(root, "stubs", "Server", "data"), Path.Combine(Temp, "store"));
+            server.Start(new Uri(ApiUrl.Account).GetLeftPart(UriPartial.Authority) + "/");
+            return server;
+        });
+        private static int _users;
+
+        static Phone()
+        {
+            Environment.SetEnvironmentVariable("PHONE_ISOLATED_STORAGE", Path.Combine(Temp, "IsolatedStorage"));
+            Environment.SetEnvironmentVariable("PHONE_PICTURES", Path.Combine(Temp, "Pictures"));
+        }
+
+        /// <summary>Starts the app as a new process would; a new phone has no stored settings.</summary>
+        public Phone(bool newPhone = true)
+        {
+            if (newPhone && Directory.Exists(Path.Combine(Temp, "IsolatedStorage")))
+                Directory.Delete(Path.Combine(Temp, "IsolatedStorage"), true);
+            StaticStore.UserInfo = null;
+            Messenger.Reset();
+            MessageBox.Answers = new ConcurrentQueue<MessageBoxResult>();
+            MessageBox.Shown = new ConcurrentQueue<string>();
+            WebBrowserTask.Shown = new ConcurrentQueue<Uri>();
+            App = Launch.Program.Start();
+        }
+
+        public static BackendServer Server { get { return _server.Value; } }
+        public App App { get; private set; }
+        public string Page { get { return App.RootFrame.CurrentSource.OriginalString; } }
+        public object ViewModel { get { return App.RootFrame.Content.DataContext; } }
+
+        public T Vm<T>() { return (T)ViewModel; }
+
+        public void Dispose()
+        {
+            Launch.Program.Close(App);
+        }
+
+        public static void WaitFor(Func<bool> condition, string what)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(20))
+                    throw new TimeoutException("waited for " + what);
+                Thread.Sleep(20);
+            }
+        }
+
+        public void WaitForPage(string page)
+        {
+            WaitFor(() => Page == page, page + ", on " + Page);
+        }
+
+        public static void WaitForMessage(string text)
+        {
+            WaitFor(() => MessageBox.Shown.Contains(text), "message " + text);
+        }
+
+        public static void Answer(params MessageBoxResult[] answers)
+        {
+            foreach (MessageBoxResult answer in answers)
+                MessageBox.Answers.Enqueue(answer);
+        }
+
+        /// <summary>A user of the backend, registered as the registration page does.</summary>
+        public static string NewUser(string password)
+        {
+            string userName = "tester" + Interlocked.Increment(ref _users) + "_" + Process.GetCurrentProcess().Id;
+            Server.ToString();
+            using (WebClient client = new WebClient())
+                client.UploadValues(ApiUrl.Account, new NameValueCollection
+                {
+                    { "method", "register" }, { "username", userName }, { "password", MD5Core.GetHashString(password) },
+                    { "firstname", "Test" }, { "lastname", "User" }, { "email", "test@example.com" }, { "contactnum", "91234567" }
+                });
+            return userName;
+        }
+
+        /// <summary>Signs in on the login page and waits for the main page.</summary>
+        public void SignIn(string userName, string password, bool rememberMe = false)
+        {
+            ViewModel.LoginViewModel login = Vm<ViewModel.LoginViewModel>();
+            login.UserName = userName;
+            login.Password = password;
+            login.IsRememberMe = rememberMe;
+            login.LoginCommand.Execute(null);
+            WaitForPage("/View/MainView.xaml");
+        }
+    }
+}
