@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Web;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -83,9 +82,9 @@ namespace AllaZa.Server
             try
             {
                 string path = request.Url.AbsolutePath.TrimEnd('/');
-                NameValueCollection form = HttpUtility.ParseQueryString(request.Url.Query);
+                NameValueCollection form = ParseQuery(request.Url.Query);
                 if (request.ContentType != null && request.ContentType.StartsWith("application/x-www-form-urlencoded"))
-                    form.Add(HttpUtility.ParseQueryString(body));
+                    form.Add(ParseQuery(body));
                 string host = request.Url.GetLeftPart(UriPartial.Authority);
                 switch (path)
                 {
@@ -291,7 +290,7 @@ namespace AllaZa.Server
                             new XElement(Tempuri + "Format", FormatOf(f)))).ToList();
                     break;
                 case "UploadFileToServer":
-                    NameValueCollection query = HttpUtility.ParseQueryString(new Uri(text("m_url")).Query);
+                    NameValueCollection query = ParseQuery(new Uri(text("m_url")).Query);
                     bool owner = SignedIn(query) && _users[query["username"]].Value<int>("RegisteredUserID").ToString(CultureInfo.InvariantCulture) == text("m_userId");
                     query["filename"] = text("m_fileName");
                     result = owner ? UploadFile(query, host) : "";
@@ -392,6 +391,19 @@ namespace AllaZa.Server
         }
 
         #endregion
+
+        /// <summary>The fields of a query string or form body (System.Web is not loaded: under Mono it would make
+        /// the app's SOAP clients in a hosting process read web.config).</summary>
+        private static NameValueCollection ParseQuery(string query)
+        {
+            NameValueCollection fields = new NameValueCollection();
+            foreach (string pair in query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = pair.Split(new[] { '=' }, 2);
+                fields.Add(WebUtility.UrlDecode(parts[0]), parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : "");
+            }
+            return fields;
+        }
 
         private static string Md5(string text)
         {
