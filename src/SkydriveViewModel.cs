@@ -227,6 +227,7 @@ namespace AllaZa
             this.IsProcessing = Visibility.Visible;
             this.IsNotRegistered = Visibility.Collapsed;
 
+            _proxyClient = new SkydriveAccessSoapClient();
             _proxyClient.LoginToSkydriveCompleted += (s, e) =>
             {
                 if (e.Result == true)

@@ -68,11 +68,13 @@ namespace Microsoft.Phone.Controls
     public class PhoneApplicationFrame
     {
         private readonly List<JournalEntry> _journal = new List<JournalEntry>();
+        private Uri _source;
 
         public event EventHandler<NavigationEventArgs> Navigated;
         public event EventHandler<NavigationFailedEventArgs> NavigationFailed;
 
         public PhoneApplicationPage Content { get; private set; }
+        /// <summary>The address of the page shown, once its navigation has completed.</summary>
         public Uri CurrentSource { get; private set; }
         public bool CanGoBack { get { lock (this) return _journal.Count > 0; } }
 
@@ -95,7 +97,7 @@ namespace Microsoft.Phone.Controls
                 }
                 PhoneApplicationPage page = (PhoneApplicationPage)Activator.CreateInstance(type);
                 if (Content != null)
-                    _journal.Add(new JournalEntry(CurrentSource, Content));
+                    _journal.Add(new JournalEntry(_source, Content));
                 Show(page, source);
                 return true;
             }
@@ -141,7 +143,7 @@ namespace Microsoft.Phone.Controls
         {
             lock (this)
                 if (Content != null)
-                    Content.NavigatedFrom(new NavigationEventArgs(CurrentSource, null));
+                    Content.NavigatedFrom(new NavigationEventArgs(_source, null));
         }
 
         private void Show(PhoneApplicationPage page, Uri source)
@@ -150,7 +152,7 @@ namespace Microsoft.Phone.Controls
             if (old != null)
                 old.NavigatedFrom(new NavigationEventArgs(source, page));
             Content = page;
-            CurrentSource = source;
+            _source = source;
             page.NavigationService = new NavigationService(this);
             NavigationEventArgs args = new NavigationEventArgs(source, page);
             page.NavigatedTo(args);
@@ -159,6 +161,8 @@ namespace Microsoft.Phone.Controls
             if (old != null)
                 old.Raise("Unloaded", EventArgs.Empty);
             page.Raise("Loaded", EventArgs.Empty);
+            if (Content == page)
+                CurrentSource = source;
         }
     }
 

@@ -66,12 +66,18 @@ namespace AllaZa.Tests
         public static void WaitFor(Func<bool> condition, string what)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
+            while (!Holds(condition))
             {
                 if (watch.Elapsed > TimeSpan.FromSeconds(20))
                     throw new TimeoutException("waited for " + what);
                 Thread.Sleep(20);
             }
+        }
+
+        private static bool Holds(Func<bool> condition)
+        {
+            try { return condition(); }
+            catch (Exception) { return false; } // a list changed while it was read
         }
 
         public void WaitForPage(string page)
@@ -102,6 +108,23 @@ namespace AllaZa.Tests
                     { "firstname", "Test" }, { "lastname", "User" }, { "email", "test@example.com" }, { "contactnum", "91234567" }
                 });
             return userName;
+        }
+
+        /// <summary>Stores a file on the backend for the signed-in user.</summary>
+        public static void StoreFile(string name, string content)
+        {
+            string folder = Server.FilesOf(StaticStore.UserInfo.Id);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, name), content);
+        }
+
+        /// <summary>A signed-in user on the main page.</summary>
+        public static Phone SignedIn()
+        {
+            string user = NewUser("secret1");
+            Phone phone = new Phone();
+            phone.SignIn(user, "secret1");
+            return phone;
         }
 
         /// <summary>Signs in on the login page and waits for the main page.</summary>
