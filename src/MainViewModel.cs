@@ -5,6 +5,7 @@ namespace AllaZa
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.IO.IsolatedStorage;
+    using System.Linq;
     using AllaZa.DocDownloadService;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
@@ -206,7 +207,7 @@ namespace AllaZa
 
         public void Checkout()//Send files to cart!
         {
-            if (StaticStore.OrderList.Count == 0)
+            if (!StaticStore.OrderList.Any(item => item.IsAddToCart))
             {
                 var dmsg = new DialogMessage(AppResources.MainView_selectFilesWarning, null);
                 dmsg.Caption = AppResources.Error;
@@ -310,6 +311,9 @@ namespace AllaZa
             DocDownloadService.DocDownloadSoapClient proxyClient = new DocDownloadService.DocDownloadSoapClient();
             proxyClient.UploadFileToServerCompleted += (s, e) => 
             {
+                // the uploads complete on threads of their own: one at a time, as on the phone's UI thread
+                lock (StaticStore.CheckoutedOrdersList)
+                {
                 string result = (e.Result);
                 if (result == "")
                 {
@@ -341,6 +345,7 @@ namespace AllaZa
                         }
                     );
                     
+                }
                 }
             };
 

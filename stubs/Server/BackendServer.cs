@@ -212,6 +212,7 @@ namespace AllaZa.Server
                 case "getpaypaltoken":
                     JObject order = JObject.Parse(body);
                     if (order.Value<int>("OrderedBy") != _users[form["username"]].Value<int>("RegisteredUserID")
+                        || !JArray.Parse(File.ReadAllText(Path.Combine(_data, "shops.json"))).Any(s => s.Value<int>("ShopID") == order.Value<int>("SelectedShopID"))
                         || !order["SelectedFileList"].Any() || order["SelectedFileList"].Any(f => !_cart.ContainsKey(f.Value<int>("FileID"))))
                     {
                         status = 550;

@@ -69,7 +69,7 @@ namespace AllaZa.Tests
             while (!Holds(condition))
             {
                 if (watch.Elapsed > TimeSpan.FromSeconds(20))
-                    throw new TimeoutException("waited for " + what);
+                    throw new TimeoutException("waited for " + what + "; messages: " + string.Join(" | ", MessageBox.Shown));
                 Thread.Sleep(20);
             }
         }
