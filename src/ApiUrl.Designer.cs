@@ -66,10 +66,7 @@ namespace AllaZa {
         }
         
         /// <summary>
-        ///   Looks up the localized address of the shopping cart API.
-        /// </summary>
-        /// <summary>
-        ///   Looks up a localized string similar to http://127.0.0.1:8090/paypal/checkout?token=.
+        ///   Looks up the localized address of the PayPal checkout.
         /// </summary>
         public static string Paypal {
             get {
@@ -77,6 +74,9 @@ namespace AllaZa {
             }
         }
         
+        /// <summary>
+        ///   Looks up the localized address of the shopping cart API.
+        /// </summary>
         public static string ShoppingCart {
             get {
                 return ResourceManager.GetString("ShoppingCart", resourceCulture);

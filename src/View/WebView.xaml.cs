@@ -25,7 +25,7 @@ namespace AllaZa
 
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
-            // Drops every registration for this page, including both handlers added on arrival.
+            // Drops every registration for this page, including the handlers added on arrival.
             Messenger.Default.Unregister(this);
             base.OnNavigatedFrom(e);
         }

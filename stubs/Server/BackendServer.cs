@@ -79,6 +79,7 @@ namespace AllaZa.Server
             int status = 200;
             string contentType = "application/json";
             string answer;
+            byte[] bytes = null;
             try
             {
                 string path = request.Url.AbsolutePath.TrimEnd('/');
@@ -117,7 +118,11 @@ namespace AllaZa.Server
                         answer = "<html><body>" + path.Substring("/paypal/".Length) + "</body></html>";
                         break;
                     default:
-                        status = 404;
+                        string[] parts = path.Split('/');
+                        string file = parts.Length == 4 && parts[1] == "files" ? Path.Combine(_store, "files", Path.GetFileName(parts[2]), Path.GetFileName(Uri.UnescapeDataString(parts[3]))) : "";
+                        status = File.Exists(file) ? 200 : 404;
+                        contentType = "application/octet-stream";
+                        bytes = status == 200 ? File.ReadAllBytes(file) : null;
                         answer = "";
                         break;
                 }
@@ -127,7 +132,7 @@ namespace AllaZa.Server
                 status = 500;
                 answer = ex.Message;
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(answer);
+            bytes = bytes ?? Encoding.UTF8.GetBytes(answer);
             context.Response.StatusCode = status;
             context.Response.StatusDescription = status.ToString(CultureInfo.InvariantCulture);
             context.Response.ContentType = contentType;
@@ -249,7 +254,7 @@ namespace AllaZa.Server
                 ["RegisteredUserID"] = userId,
                 ["OriginalFileName"] = Path.GetFileName(file),
                 ["FileName"] = storedName,
-                ["FileLink"] = host + "/cart/" + storedName,
+                ["FileLink"] = host + "/files/" + userId + "/" + Uri.EscapeDataString(Path.GetFileName(file)),
                 ["PageCount"] = PageCount(file),
                 ["UpdatedTime"] = DateTime.Now
             };
