@@ -21,19 +21,15 @@ namespace AllaZa.Tests
     public sealed class Phone : IDisposable
     {
         private static readonly string Temp = Path.Combine(Path.GetTempPath(), "allaza-tests-" + Process.GetCurrentProcess().Id);
-        private static readonly Lazy<BackendServer> _server = new Lazy<BackendServer>(() =>
-        {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "AllaZa.slnx")))
-                root = Path.GetDirectoryName(root);
-            BackendServer server = new BackendServer(Path.Combine(root, "stubs", "Server", "data"), Path.Combine(Temp, "store"));
-            server.Start(new Uri(ApiUrl.Account).GetLeftPart(UriPartial.Authority) + "/");
-            return server;
-        });
         private static int _users;
+
+        /// <summary>The backend replacement, on the address the app's settings name.</summary>
+        public static readonly BackendServer Server;
 
         static Phone()
         {
+            Server = new BackendServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), Path.Combine(Temp, "store"));
+            Server.Start(new Uri(ApiUrl.Account).GetLeftPart(UriPartial.Authority) + "/");
             Environment.SetEnvironmentVariable("PHONE_ISOLATED_STORAGE", Path.Combine(Temp, "IsolatedStorage"));
             Environment.SetEnvironmentVariable("PHONE_PICTURES", Path.Combine(Temp, "Pictures"));
         }
@@ -51,7 +47,6 @@ namespace AllaZa.Tests
             App = Launch.Program.Start();
         }
 
-        public static BackendServer Server { get { return _server.Value; } }
         public App App { get; private set; }
         public string Page { get { return App.RootFrame.CurrentSource.OriginalString; } }
         public object ViewModel { get { return App.RootFrame.Content.DataContext; } }
@@ -100,7 +95,6 @@ namespace AllaZa.Tests
         public static string NewUser(string password)
         {
             string userName = "tester" + Interlocked.Increment(ref _users) + "_" + Process.GetCurrentProcess().Id;
-            Server.ToString();
             using (WebClient client = new WebClient())
                 client.UploadValues(ApiUrl.Account, new NameValueCollection
                 {
