@@ -67,11 +67,6 @@ namespace AllaZa.Server
             }) { IsBackground = true }.Start();
         }
 
-        public void Stop()
-        {
-            _listener.Close();
-        }
-
         private void Handle(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;
@@ -263,7 +258,7 @@ namespace AllaZa.Server
         }
 
         /// <summary>Pages of a stored document: a PDF's page objects; else one page per 50 lines of text.</summary>
-        public static int PageCount(string file)
+        private static int PageCount(string file)
         {
             string content = File.ReadAllText(file, Encoding.GetEncoding("ISO-8859-1"));
             if (Path.GetExtension(file).ToLowerInvariant() == ".pdf")
