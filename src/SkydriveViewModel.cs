@@ -351,6 +351,7 @@ namespace AllaZa
 
                         this.IsProcessing = Visibility.Visible;
 
+                        _proxyClient = new SkydriveAccessSoapClient();
                         _proxyClient.DownloadSkydriveFileCompleted += (s, e) =>
                         {
                             this.IsProcessing = Visibility.Collapsed;

@@ -117,10 +117,17 @@ namespace AllaZa.Tests
                 Select(skydrive, "Guide.pdf");
                 Phone.WaitForMessage(AppResources.WebView_downloadCompleted);
                 Assert.Equal(AppResources.SkydriveView_confirmToDownload, MessageBox.Shown.ElementAt(1));
+                Select(skydrive, "Documents");
+                Phone.WaitFor(() => Names(skydrive).Contains("Proposal.docx"), "folder items");
+                Select(skydrive, "Proposal.docx");
+                Phone.WaitFor(() => MessageBox.Shown.Count(m => m == AppResources.WebView_downloadCompleted) > 1, "second download");
+                skydrive.UpperLevelCommand.Execute(null);
+                Assert.Equal(roots, Names(skydrive));
 
                 phone.App.RootFrame.GoBack();
                 WebDownloadViewModel download = OpenDownloads(phone);
-                Assert.Equal(new[] { "Guide.pdf" }, download.FileList.Select(f => f.FileName));
+                Assert.Equal(new[] { "Guide.pdf", "Proposal.docx" }, download.FileList.Select(f => f.FileName));
+                Assert.Equal(2, MessageBox.Shown.Count(m => m == AppResources.WebView_downloadCompleted));
                 phone.App.RootFrame.GoBack();
 
                 phone.Vm<MainViewModel>().StartSkydriveViewCommand.Execute(null);
