@@ -298,8 +298,8 @@ namespace AllaZa
                 this.IsProcessing = Visibility.Collapsed;
             };
 
-            _proxyClient.GetChildsFolderFilesAsync(m_item, this.SkyUsername, this.SkyPassword);
             _parentFoldersList.Add(_webItemsList.ToList());
+            _proxyClient.GetChildsFolderFilesAsync(m_item, this.SkyUsername, this.SkyPassword);
 
         }
 

@@ -103,11 +103,11 @@ namespace AllaZa.Tests
                 skydrive.SkyPassword = "skypass1";
                 skydrive.LoginToSkydriveCommand.Execute(null);
                 string[] roots = { "Documents", "Slides", "Guide.pdf", "notes.txt" };
-                Phone.WaitFor(() => Names(skydrive).SequenceEqual(roots) && skydrive.SkydriveName == "Alex Lee's SkyDrive", "root items");
+                Phone.WaitFor(() => Names(skydrive).SequenceEqual(roots) && skydrive.SkydriveName == "Alex Lee's SkyDrive" && skydrive.IsProcessing == Visibility.Collapsed, "root items");
                 Assert.Equal("alex@live.com", StaticStore.UserInfo.SkydriveUserId);
 
                 Select(skydrive, "Documents");
-                Phone.WaitFor(() => Names(skydrive).SequenceEqual(new[] { "Budget.xlsx", "Proposal.docx" }), "folder items");
+                Phone.WaitFor(() => Names(skydrive).SequenceEqual(new[] { "Budget.xlsx", "Proposal.docx" }) && skydrive.IsProcessing == Visibility.Collapsed, "folder items");
                 Assert.True(skydrive.IsNotRoot);
                 skydrive.UpperLevelCommand.Execute(null);
                 Assert.Equal(roots, Names(skydrive));
@@ -118,7 +118,7 @@ namespace AllaZa.Tests
                 Phone.WaitForMessage(AppResources.WebView_downloadCompleted);
                 Assert.Equal(AppResources.SkydriveView_confirmToDownload, MessageBox.Shown.ElementAt(1));
                 Select(skydrive, "Documents");
-                Phone.WaitFor(() => Names(skydrive).Contains("Proposal.docx"), "folder items");
+                Phone.WaitFor(() => Names(skydrive).Contains("Proposal.docx") && skydrive.IsProcessing == Visibility.Collapsed, "folder items");
                 Select(skydrive, "Proposal.docx");
                 Phone.WaitFor(() => MessageBox.Shown.Count(m => m == AppResources.WebView_downloadCompleted) > 1, "second download");
                 skydrive.UpperLevelCommand.Execute(null);
