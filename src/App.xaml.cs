@@ -147,9 +147,10 @@ namespace AllaZa
                 IsolatedStorageSettings.ApplicationSettings["PushNotification"] = StaticStore.IsEnablePushNotification;
             }
 
-            if (e.GetType().Equals(typeof(UriFormatException)))
+            if (e.ExceptionObject.GetType().Equals(typeof(UriFormatException)))
             {
                 var ex = e.ExceptionObject;
+                e.Handled = true;
                 return;
             }
 

@@ -306,7 +306,7 @@ namespace AllaZa
         private void _uploadFileToServer(FileItem m_uploadFileItem)
         {
             string Url = ApiUrl.ShoppingCart + "?method=uploadfile&username=" + StaticStore.UserInfo.UserName
-                            + "&velvarentoken=" + StaticStore.UserInfo.VelvarenToken + "&filename=" + m_uploadFileItem.FileName;
+                            + "&velvarentoken=" + StaticStore.UserInfo.VelvarenToken + "&filename=" + Uri.EscapeDataString(m_uploadFileItem.FileName);
 
             DocDownloadService.DocDownloadSoapClient proxyClient = new DocDownloadService.DocDownloadSoapClient();
             proxyClient.UploadFileToServerCompleted += (s, e) => 
@@ -314,7 +314,7 @@ namespace AllaZa
                 // the uploads complete on threads of their own: one at a time, as on the phone's UI thread
                 lock (StaticStore.CheckoutedOrdersList)
                 {
-                string result = (e.Result);
+                string result = e.Error == null ? e.Result : "";
                 if (result == "")
                 {
                     DialogMessage dMsg=new DialogMessage(AppResources.MainView_uploadError, null);

@@ -50,7 +50,10 @@ namespace AllaZa
                     IsDuplex = true
                 });
             }
-            CheckoutedOrderFiles = new ObservableCollection<OrderDetail>();
+            else
+            {
+                CheckoutedOrderFiles = new ObservableCollection<OrderDetail>();
+            }
 
             LoadCheckoutedFilesCommand = new RelayCommand(() => LoadCheckoutedFiles());
             PurchaseCommand = new RelayCommand(() => Purchase());

@@ -181,6 +181,11 @@ namespace AllaZa
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
             _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
+                if (m_response.StatusCode != HttpStatusCode.OK)
+                {
+                    _sendFailureMessage();
+                    return;
+                }
                 JArray _j_array = JArray.Parse(m_response.Content);
                 foreach (JToken _j_token in _j_array)
                 {
@@ -245,6 +250,11 @@ namespace AllaZa
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
             _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
+                if (m_response.StatusCode != HttpStatusCode.OK)
+                {
+                    _sendFailureMessage();
+                    return;
+                }
                 JObject _j_obg = JObject.Parse(m_response.Content);
                 StaticStore.OrderID = Convert.ToInt32(_j_obg.Value<string>("OrderID"));
                 _sendOutOrder();
@@ -339,6 +349,11 @@ namespace AllaZa
             System.Net.WebClient _client = new System.Net.WebClient();
             _client.UploadStringCompleted += new System.Net.UploadStringCompletedEventHandler((s, e) =>
             {
+                if (e.Error != null)
+                {
+                    _sendFailureMessage();
+                    return;
+                }
                 JObject _j_obg = JObject.Parse(e.Result);
                 StaticStore.PaypalToken = _j_obg.Value<string>("Token");
                 IsProcessing = Visibility.Collapsed;
@@ -346,6 +361,17 @@ namespace AllaZa
             });
 
             _client.UploadStringAsync(new Uri(url), this._jsonWriter());
+        }
+
+        /// <summary>
+        /// Send out failure message when a call to the web service fails
+        /// </summary>
+        private void _sendFailureMessage()
+        {
+            IsProcessing = Visibility.Collapsed;
+            DialogMessage m_message = new DialogMessage(AppResources.LoginView_checkNetwork, null);
+            m_message.Caption = AppResources.Error;
+            Messenger.Default.Send<DialogMessage, ReviewPriceView>(m_message);
         }
     }
 }

@@ -215,7 +215,8 @@ namespace AllaZa
 
             _proxyClient.GetSkydriveNameCompleted += (s, e) => 
             {
-                this.SkydriveName = e.Result;
+                if (e.Error == null)
+                    this.SkydriveName = e.Result;
             };
             _proxyClient.GetSkydriveNameAsync(this.SkyUsername, this.SkyPassword);
 
@@ -230,7 +231,7 @@ namespace AllaZa
             _proxyClient = new SkydriveAccessSoapClient();
             _proxyClient.LoginToSkydriveCompleted += (s, e) =>
             {
-                if (e.Result == true)
+                if (e.Error == null && e.Result == true)
                 {
                     this.IsProcessing = Visibility.Collapsed;
                     StaticStore.UserInfo.SkydriveUserId = SkyUsername;
@@ -257,9 +258,12 @@ namespace AllaZa
             {
                 _webItemsList.Clear();
                 _parentFoldersList.Clear();
-                foreach (var item in e.Result)
+                if (e.Error == null)
                 {
-                    _webItemsList.Add(item);
+                    foreach (var item in e.Result)
+                    {
+                        _webItemsList.Add(item);
+                    }
                 }
 
                 IsNotRoot = false;
@@ -276,10 +280,11 @@ namespace AllaZa
                 return;
             }
             this.IsProcessing = Visibility.Visible;
+            _proxyClient = new SkydriveAccessSoapClient();
             _proxyClient.GetChildsFolderFilesCompleted += (s, e) => 
             {
                 _webItemsList.Clear();
-                if (e.Result != null)
+                if (e.Error == null && e.Result != null)
                 {
                     foreach (var item in e.Result)
                     {
@@ -351,17 +356,18 @@ namespace AllaZa
 
                         this.IsProcessing = Visibility.Visible;
 
+                        WebItem m_item = SelectedWebItem;
                         _proxyClient = new SkydriveAccessSoapClient();
                         _proxyClient.DownloadSkydriveFileCompleted += (s, e) =>
                         {
                             this.IsProcessing = Visibility.Collapsed;
 
 
-                            var dmsg = new DialogMessage(string.Format(AppResources.WebView_downloadCompleted, SelectedWebItem.WebItemInfo.Name), null);
+                            var dmsg = new DialogMessage(e.Error == null ? string.Format(AppResources.WebView_downloadCompleted, m_item.WebItemInfo.Name) : AppResources.LoginView_checkNetwork, null);
                             dmsg.Caption = AppResources.WebView_attention;
                             Messenger.Default.Send<DialogMessage, SkydriveView>(dmsg);
                         };
-                        _proxyClient.DownloadSkydriveFileAsync(SelectedWebItem, StaticStore.UserInfo.UserName, this.SkyUsername, this.SkyPassword);
+                        _proxyClient.DownloadSkydriveFileAsync(m_item, StaticStore.UserInfo.UserName, this.SkyUsername, this.SkyPassword);
                     });
                     dMsg.Caption = AppResources.WebView_attention;
                     dMsg.Button=MessageBoxButton.OKCancel;
@@ -377,7 +383,7 @@ namespace AllaZa
         {
             string Extension = System.IO.Path.GetExtension(m_item.WebItemInfo.Name);
 
-            switch (Extension)
+            switch (Extension.ToLowerInvariant())
             {
                 case ".doc":
                     return true;

@@ -261,6 +261,14 @@ namespace AllaZa.ViewModel
                 StaticStore.PushChannel.Open();
                 StaticStore.PushChannel.BindToShellTile();
             }
+            // The channel has no URI yet: register it once it is assigned
+            else if (StaticStore.PushChannel.ChannelUri == null)
+            {
+                StaticStore.PushChannel.ChannelUriUpdated += (s, e) =>
+                {
+                    _registerNotificationUrl(e.ChannelUri.ToString());
+                };
+            }
             else
             {
                 m_url = StaticStore.PushChannel.ChannelUri.ToString();

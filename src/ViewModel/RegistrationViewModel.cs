@@ -200,7 +200,7 @@ namespace AllaZa.ViewModel
                 }
                 else
                 {
-                    DialogMessage temp_message = new DialogMessage(null,null);
+                    DialogMessage temp_message = new DialogMessage(AppResources.LoginView_checkNetwork, null);
                     switch (m_restResponse.StatusCode.ToString())
                     {
                         case "550":
@@ -245,7 +245,7 @@ namespace AllaZa.ViewModel
 
         private bool validateEmail(string candidate)
         {
-            Regex regex = new Regex(@"^[A-Z0-9a-z._]+@[A-Z0-9a-z.]+$");
+            Regex regex = new Regex(@"^[A-Z0-9a-z._%+-]+@[A-Z0-9a-z.-]+$");
             return regex.IsMatch(candidate);
         }
 

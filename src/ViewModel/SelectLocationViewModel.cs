@@ -67,6 +67,14 @@ namespace AllaZa.ViewModel
             _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
                 Shops.Clear();
+                if (m_response.StatusCode != System.Net.HttpStatusCode.OK)
+                {
+                    IsProcessing = Visibility.Collapsed;
+                    DialogMessage message = new DialogMessage(AppResources.LoginView_checkNetwork, null);
+                    message.Caption = AppResources.Error;
+                    Messenger.Default.Send<DialogMessage, SelectLocationView>(message);
+                    return;
+                }
                 foreach (JToken _j_token in JArray.Parse(m_response.Content))
                 {
                     Shops.Add(_j_token.ToObject<Shop>());

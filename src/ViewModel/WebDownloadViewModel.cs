@@ -128,7 +128,7 @@ namespace AllaZa.ViewModel
                 DocDownloadSoapClient temp_client = new DocDownloadSoapClient();
                 temp_client.GetDownloadFilesCompleted += (s2, e2) =>
                 {
-                    ObservableCollection<FileItem> temp_result = e2.Result;
+                    ObservableCollection<FileItem> temp_result = e2.Error == null ? e2.Result : null;
                     FileList.Clear();
                     if (temp_result != null)
                     {

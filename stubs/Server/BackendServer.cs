@@ -42,6 +42,9 @@ namespace AllaZa.Server
         /// <summary>The PayPal stand-in approves a payment only after this is set (a test's own call).</summary>
         public bool PaypalPays { get; set; }
 
+        /// <summary>While this names a REST method or a SOAP operation, its calls fail with a server error (a test's own call).</summary>
+        public string Failing { get; set; }
+
         /// <summary>"user url" for each push channel registered through NotiUtility.</summary>
         public IList<string> NotificationUrls { get { lock (_notificationUrls) return _notificationUrls.ToList(); } }
 
@@ -82,6 +85,8 @@ namespace AllaZa.Server
                 if (request.ContentType != null && request.ContentType.StartsWith("application/x-www-form-urlencoded"))
                     form.Add(ParseQuery(body));
                 string host = request.Url.GetLeftPart(UriPartial.Authority);
+                if (Failing != null && (form["method"] ?? request.Headers["SOAPAction"] ?? "").Trim('"').EndsWith(Failing))
+                    throw new InvalidOperationException(Failing + " failed");
                 switch (path)
                 {
                     case "/Account": answer = Account(form, out status); break;

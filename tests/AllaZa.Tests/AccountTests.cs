@@ -78,6 +78,7 @@ namespace AllaZa.Tests
                 RegistrationViewModel registration = phone.Vm<RegistrationViewModel>();
                 string user = "newuser_" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
                 Fill(registration, user);
+                registration.Email = "ann-lee+print@my-mail.example.com";
                 registration.RegisterCommand.Execute(null);
                 Phone.WaitForMessage(AppResources.RegistrationView_success);
                 phone.WaitForPage("/View/LoginView.xaml");
@@ -93,6 +94,7 @@ namespace AllaZa.Tests
                 phone.App.RootFrame.GoBack();
                 phone.SignIn(user, "secret1");
                 Assert.Equal("Ann", StaticStore.UserInfo.FirstName);
+                Assert.Equal("ann-lee+print@my-mail.example.com", StaticStore.UserInfo.Email);
             }
         }
 

@@ -23,15 +23,23 @@ namespace AllaZa.Tests
             }
         }
 
-        [Fact]
-        public void FileTheServerDoesNotHoldFailsToUpload()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("UploadFileToServer")]
+        public void UploadOfAFileTheServerLacksOrFailsSaysSo(string failing)
         {
             using (Phone phone = Phone.SignedIn())
             {
-                StaticStore.OrderList.Add(new DocDownloadService.FileItem { FileName = "missing.pdf", IsAddToCart = true });
-                phone.Vm<MainViewModel>().CheckoutCommand.Execute(null);
-                Phone.WaitForMessage(AppResources.MainView_uploadError);
+                if (failing != null)
+                    Phone.StoreFile("Guide.pdf", "%PDF /Type /Page");
+                StaticStore.OrderList.Add(new DocDownloadService.FileItem { FileName = "Guide.pdf", IsAddToCart = true });
+                Phone.WhileFailing(failing, () =>
+                {
+                    phone.Vm<MainViewModel>().CheckoutCommand.Execute(null);
+                    Phone.WaitForMessage(AppResources.MainView_uploadError);
+                });
                 Assert.Equal("/View/MainView.xaml", phone.Page);
+                Assert.Equal(Visibility.Collapsed, phone.Vm<MainViewModel>().IsUploading);
             }
         }
 
@@ -52,6 +60,30 @@ namespace AllaZa.Tests
                 Assert.StartsWith("EC-", StaticStore.PaypalToken);
                 Assert.Equal(2, phone.Vm<MainViewModel>().OrderFiles.Count);
                 Assert.Equal(2, StaticStore.CheckoutedOrdersList.Count);
+            }
+        }
+
+        [Theory]
+        [InlineData("getprice")]
+        [InlineData("getorderid")]
+        [InlineData("getpaypaltoken")]
+        public void PriceReviewCallTheServerFailsSaysSoAndStays(string method)
+        {
+            using (Phone phone = Phone.SignedIn())
+            {
+                Phone.WhileFailing(method, () =>
+                {
+                    ChooseOptionsAndShop(phone);
+                    ReviewPriceViewModel review = phone.Vm<ReviewPriceViewModel>();
+                    if (method != "getprice")
+                    {
+                        Phone.WaitFor(() => review.IsProcessing == Visibility.Collapsed, "prices");
+                        review.GoToPayPalCommand.Execute(null);
+                    }
+                    Phone.WaitForMessage(AppResources.LoginView_checkNetwork);
+                });
+                Assert.Equal(Visibility.Collapsed, phone.Vm<ReviewPriceViewModel>().IsProcessing);
+                Assert.Equal("/View/ReviewPriceView.xaml", phone.Page);
             }
         }
 
@@ -106,14 +138,19 @@ namespace AllaZa.Tests
         }
 
         [Fact]
-        public void ConfirmingWithoutAShopSaysSo()
+        public void ShopsTheServerFailsToListAndConfirmingWithoutAShopSaySo()
         {
             using (Phone phone = Phone.SignedIn())
             {
                 GoToPrintingOptions(phone);
-                phone.Vm<PrintingOptionViewModel>().PurchaseCommand.Execute(null);
-                phone.WaitForPage("/View/SelectLocationView.xaml");
+                Phone.WhileFailing("getshop", () =>
+                {
+                    phone.Vm<PrintingOptionViewModel>().PurchaseCommand.Execute(null);
+                    phone.WaitForPage("/View/SelectLocationView.xaml");
+                    Phone.WaitForMessage(AppResources.LoginView_checkNetwork);
+                });
                 SelectLocationViewModel location = phone.Vm<SelectLocationViewModel>();
+                Assert.Equal(Visibility.Collapsed, location.IsProcessing);
                 location.ConfirmCommand.Execute(null);
                 Assert.Equal(AppResources.SelectLocationView_selectShop, MessageBox.Shown.Last());
                 Assert.Equal("/View/SelectLocationView.xaml", phone.Page);

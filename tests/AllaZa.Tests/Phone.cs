@@ -40,6 +40,7 @@ namespace AllaZa.Tests
             if (newPhone && Directory.Exists(Path.Combine(Temp, "IsolatedStorage")))
                 Directory.Delete(Path.Combine(Temp, "IsolatedStorage"), true);
             StaticStore.UserInfo = null;
+            StaticStore.SelectedShop = null;
             Messenger.Reset();
             MessageBox.Answers = new ConcurrentQueue<MessageBoxResult>();
             MessageBox.Shown = new ConcurrentQueue<string>();
@@ -83,6 +84,14 @@ namespace AllaZa.Tests
         public static void WaitForMessage(string text)
         {
             WaitFor(() => MessageBox.Shown.Contains(text), "message " + text);
+        }
+
+        /// <summary>Takes a step while the backend fails the calls of a REST method or SOAP operation.</summary>
+        public static void WhileFailing(string call, Action step)
+        {
+            Server.Failing = call;
+            try { step(); }
+            finally { Server.Failing = null; }
         }
 
         public static void Answer(params MessageBoxResult[] answers)

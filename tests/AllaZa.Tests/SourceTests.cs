@@ -56,13 +56,20 @@ namespace AllaZa.Tests
             }
         }
 
-        [Fact]
-        public void NoDownloadedFilesSaysSoAndGoesBack()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("GetDownloadFiles")]
+        public void NoDownloadedFilesSaysSoAndGoesBack(string failing)
         {
             using (Phone phone = Phone.SignedIn())
             {
-                phone.Vm<MainViewModel>().StartWebDownloadViewCommand.Execute(null);
-                Phone.WaitForMessage(AppResources.WebDownload_noFileMsg);
+                if (failing != null)
+                    Phone.StoreFile("Report.pdf", "%PDF /Type /Page");
+                Phone.WhileFailing(failing, () =>
+                {
+                    phone.Vm<MainViewModel>().StartWebDownloadViewCommand.Execute(null);
+                    Phone.WaitForMessage(AppResources.WebDownload_noFileMsg);
+                });
                 phone.WaitForPage("/View/MainView.xaml");
             }
         }
@@ -99,6 +106,8 @@ namespace AllaZa.Tests
                 skydrive.SkyPassword = "wrong";
                 skydrive.LoginToSkydriveCommand.Execute(null);
                 Phone.WaitForMessage(AppResources.SkydriveView_loginFailure);
+                skydrive.LoginToSkydriveCommand.Execute(null);
+                Phone.WaitFor(() => MessageBox.Shown.Count > 1, "second sign-in failure");
 
                 skydrive.SkyPassword = "skypass1";
                 skydrive.LoginToSkydriveCommand.Execute(null);
@@ -113,10 +122,10 @@ namespace AllaZa.Tests
                 Assert.Equal(roots, Names(skydrive));
 
                 Select(skydrive, "notes.txt");
-                Assert.Empty(MessageBox.Shown.Skip(1));
+                Assert.Empty(MessageBox.Shown.Skip(2));
                 Select(skydrive, "Guide.pdf");
                 Phone.WaitForMessage(AppResources.WebView_downloadCompleted);
-                Assert.Equal(AppResources.SkydriveView_confirmToDownload, MessageBox.Shown.ElementAt(1));
+                Assert.Equal(AppResources.SkydriveView_confirmToDownload, MessageBox.Shown.ElementAt(2));
                 Select(skydrive, "Documents");
                 Phone.WaitFor(() => Names(skydrive).Contains("Proposal.docx") && skydrive.IsProcessing == Visibility.Collapsed, "folder items");
                 Select(skydrive, "Proposal.docx");
@@ -132,6 +141,26 @@ namespace AllaZa.Tests
 
                 phone.Vm<MainViewModel>().StartSkydriveViewCommand.Execute(null);
                 Phone.WaitFor(() => Names(skydrive).SequenceEqual(roots) && skydrive.IsProcessing == Visibility.Collapsed, "root items again");
+            }
+        }
+
+        [Fact]
+        public void SkydriveDownloadTheServerFailsSaysSo()
+        {
+            using (Phone phone = Phone.SignedIn())
+            {
+                phone.Vm<MainViewModel>().StartSkydriveViewCommand.Execute(null);
+                SkydriveViewModel skydrive = phone.Vm<SkydriveViewModel>();
+                skydrive.SkyUsername = "alex@live.com";
+                skydrive.SkyPassword = "skypass1";
+                skydrive.LoginToSkydriveCommand.Execute(null);
+                Phone.WaitFor(() => Names(skydrive).Contains("Guide.pdf") && skydrive.IsProcessing == Visibility.Collapsed, "root items");
+                Phone.WhileFailing("DownloadSkydriveFile", () =>
+                {
+                    Select(skydrive, "Guide.pdf");
+                    Phone.WaitFor(() => MessageBox.Shown.Count == 2, "download answer");
+                });
+                Assert.Equal(AppResources.LoginView_checkNetwork, MessageBox.Shown.Last());
             }
         }
 
