@@ -66,25 +66,25 @@ namespace AllaZa
         /// </summary>
         public void LoadCheckoutedFiles()
         {
-             OrderDetail temp;
-             foreach (Order i in StaticStore.CheckoutedOrdersList)
+             OrderDetail detail;
+             foreach (Order order in StaticStore.CheckoutedOrdersList)
              {
-                 temp = new OrderDetail();
-                 temp.FileName = i.OriginalFileName;
-                 temp.FileID = i.FileID;
-                 temp.IconSource = i.FileItem.IconSource;
-                 temp.Quantity = i.Quantity;                 
+                 detail = new OrderDetail();
+                 detail.FileName = order.OriginalFileName;
+                 detail.FileID = order.FileID;
+                 detail.IconSource = order.FileItem.IconSource;
+                 detail.Quantity = order.Quantity;                 
                  // Each group of flags gets at most one true value. If the stored enum matches
                  // none of the listed values, every flag in that group stays false.
-                 temp.IsA4 = (i.SizeID == PageSize.A4 ) ? true : false;
-                 temp.IsA3 = (i.SizeID == PageSize.A3 ) ? true : false;                                  
-                 temp.Is1 = (i.LayoutID == Layout.One ) ? true : false;
-                 temp.Is2 = (i.LayoutID == Layout.Two ) ? true : false;
-                 temp.Is4 = (i.LayoutID == Layout.Four ) ? true : false;                                                                           
-                 temp.IsBW = (i.ColorID == Color.Black_and_White ) ? true : false;
-                 temp.IsColor = (i.ColorID == Color.Color ) ? true : false;
-                 temp.IsDuplex = i.IsDuplex;
-                 CheckoutedOrderFiles.Add(temp);
+                 detail.IsA4 = (order.SizeID == PageSize.A4);
+                 detail.IsA3 = (order.SizeID == PageSize.A3);                                  
+                 detail.Is1 = (order.LayoutID == Layout.One);
+                 detail.Is2 = (order.LayoutID == Layout.Two);
+                 detail.Is4 = (order.LayoutID == Layout.Four);                                                                           
+                 detail.IsBW = (order.ColorID == Color.Black_and_White);
+                 detail.IsColor = (order.ColorID == Color.Color);
+                 detail.IsDuplex = order.IsDuplex;
+                 CheckoutedOrderFiles.Add(detail);
              }
         }
         
@@ -99,24 +99,23 @@ namespace AllaZa
                 {
                     StaticStore.CheckoutedOrdersList[i].Quantity = CheckoutedOrderFiles[i].Quantity;
                     StaticStore.CheckoutedOrdersList[i].IsDuplex = CheckoutedOrderFiles[i].IsDuplex;
-                    // IsA4 maps to (PageSize)1, and anything else maps to (PageSize)2. In the same
-                    // way, IsColor maps to (Color)1 and anything else to (Color)2. IsA3 and IsBW
-                    // are not read.
-                    StaticStore.CheckoutedOrdersList[i].SizeID   = (PageSize)((CheckoutedOrderFiles[i].IsA4) ? 1 : 2);
-                    StaticStore.CheckoutedOrdersList[i].ColorID  = (Color)((CheckoutedOrderFiles[i].IsColor) ? 1 : 2);
+                    // IsA4 maps to A4, and anything else maps to A3. In the same way, IsColor maps
+                    // to Color and anything else to Black_and_White. IsA3 and IsBW are not read.
+                    StaticStore.CheckoutedOrdersList[i].SizeID   = CheckoutedOrderFiles[i].IsA4 ? PageSize.A4 : PageSize.A3;
+                    StaticStore.CheckoutedOrdersList[i].ColorID  = CheckoutedOrderFiles[i].IsColor ? Color.Color : Color.Black_and_White;
                 
                     // The checks are independent, so if more than one flag is set, the last match
                     // wins: Is4 over Is2 over Is1. If none is set, LayoutID keeps its previous
                     // value.
-                    if (CheckoutedOrderFiles[i].Is1 == true)
+                    if (CheckoutedOrderFiles[i].Is1)
                     {
                         StaticStore.CheckoutedOrdersList[i].LayoutID = Layout.One;
                     }
-                    if (CheckoutedOrderFiles[i].Is2 == true)
+                    if (CheckoutedOrderFiles[i].Is2)
                     {
                         StaticStore.CheckoutedOrdersList[i].LayoutID = Layout.Two;
                     }
-                    if (CheckoutedOrderFiles[i].Is4 == true)
+                    if (CheckoutedOrderFiles[i].Is4)
                     {
                         StaticStore.CheckoutedOrdersList[i].LayoutID = Layout.Four;
                     } 
