@@ -174,12 +174,12 @@ namespace AllaZa
             TotalPrice = 0;
             _pricingScheme.Clear();
             // Create a RestClient connect to ShoppingCart Api
-            RestClient _request = new RestClient(ApiUrl.ShoppingCart);
+            RestClient _restClient = new RestClient(ApiUrl.ShoppingCart);
             RestRequest _restRequest = new RestRequest(Method.POST);
             _restRequest.AddParameter("method", "getprice");
             _restRequest.AddParameter("username", StaticStore.UserInfo.UserName);
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
-            _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
+            _restClient.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
                 if (m_response.StatusCode != HttpStatusCode.OK)
                 {
@@ -243,20 +243,20 @@ namespace AllaZa
         private void _getOrderID()
         {
             // Create a RestClient connect to ShoppingCart Api
-            RestClient _request = new RestClient(ApiUrl.ShoppingCart);
+            RestClient _restClient = new RestClient(ApiUrl.ShoppingCart);
             RestRequest _restRequest = new RestRequest(Method.POST);
             _restRequest.AddParameter("method", "getorderid");
             _restRequest.AddParameter("username", StaticStore.UserInfo.UserName);
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
-            _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
+            _restClient.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
                 if (m_response.StatusCode != HttpStatusCode.OK)
                 {
                     _sendFailureMessage();
                     return;
                 }
-                JObject _j_obg = JObject.Parse(m_response.Content);
-                StaticStore.OrderID = Convert.ToInt32(_j_obg.Value<string>("OrderID"));
+                JObject _j_object = JObject.Parse(m_response.Content);
+                StaticStore.OrderID = Convert.ToInt32(_j_object.Value<string>("OrderID"));
                 _sendOutOrder();
 
             });
@@ -354,8 +354,8 @@ namespace AllaZa
                     _sendFailureMessage();
                     return;
                 }
-                JObject _j_obg = JObject.Parse(e.Result);
-                StaticStore.PaypalToken = _j_obg.Value<string>("Token");
+                JObject _j_object = JObject.Parse(e.Result);
+                StaticStore.PaypalToken = _j_object.Value<string>("Token");
                 IsProcessing = Visibility.Collapsed;
                 Messenger.Default.Send<Uri, ReviewPriceView>(new Uri("/View/PaypalView.xaml", UriKind.Relative));
             });

@@ -159,13 +159,13 @@ namespace AllaZa.ViewModel
 
 
             // Create a RestClient connect to account api
-            RestClient _request = new RestClient(ApiUrl.Account);
+            RestClient _restClient = new RestClient(ApiUrl.Account);
             RestRequest _restRequest = new RestRequest(Method.POST);
             _restRequest.AddParameter("method", "login");
             _restRequest.AddParameter("username", this.UserName);
             _restRequest.AddParameter("password", pass);
 
-            _request.ExecuteAsync(_restRequest, (IRestResponse m_restResponse) =>
+            _restClient.ExecuteAsync(_restRequest, (IRestResponse m_restResponse) =>
             {
                 // If successful login
                 if (m_restResponse.StatusCode == System.Net.HttpStatusCode.OK)
@@ -173,7 +173,7 @@ namespace AllaZa.ViewModel
                     StaticStore.LoggedIn = true;
 
                     // Create a root json handler
-                    JObject _j_obg = JObject.Parse(m_restResponse.Content);
+                    JObject _j_object = JObject.Parse(m_restResponse.Content);
 
                     // Keep the skydrive login credentials
                     string m_skyDriveUserId = "";
@@ -188,15 +188,15 @@ namespace AllaZa.ViewModel
                     // Set a static part user info model
                     StaticStore.UserInfo = new UserInfoModel()
                     {
-                        Id = _j_obg.Value<int>("RegisteredUserID"),
-                        UserName = _j_obg.Value<string>("UserName"),
+                        Id = _j_object.Value<int>("RegisteredUserID"),
+                        UserName = _j_object.Value<string>("UserName"),
                         Password = this.Password,
-                        HashPassword = _j_obg.Value<string>("Password"),
-                        Email = _j_obg.Value<string>("Email"),
-                        ContactNum = _j_obg.Value<int>("ContactNum"),
-                        FirstName = _j_obg.Value<string>("FirstName"),
-                        LastName = _j_obg.Value<string>("LastName"),
-                        VelvarenToken = _j_obg.Value<string>("VelvarenToken"),
+                        HashPassword = _j_object.Value<string>("Password"),
+                        Email = _j_object.Value<string>("Email"),
+                        ContactNum = _j_object.Value<int>("ContactNum"),
+                        FirstName = _j_object.Value<string>("FirstName"),
+                        LastName = _j_object.Value<string>("LastName"),
+                        VelvarenToken = _j_object.Value<string>("VelvarenToken"),
                         IsRememberMe = this.IsRememberMe,
                         SkydriveUserId = m_skyDriveUserId,
                         SkydrivePassword = m_skyDrivePassword,

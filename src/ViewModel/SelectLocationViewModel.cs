@@ -59,12 +59,12 @@ namespace AllaZa.ViewModel
         public void LoadShops()
         {
             IsProcessing = Visibility.Visible;
-            RestClient _request = new RestClient(ApiUrl.General);
+            RestClient _restClient = new RestClient(ApiUrl.General);
             RestRequest _restRequest = new RestRequest(Method.POST);
             _restRequest.AddParameter("method", "getshop");
             _restRequest.AddParameter("username", StaticStore.UserInfo.UserName);
             _restRequest.AddParameter("velvarentoken", StaticStore.UserInfo.VelvarenToken);
-            _request.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
+            _restClient.ExecuteAsync(_restRequest, (IRestResponse m_response) =>
             {
                 Shops.Clear();
                 if (m_response.StatusCode != System.Net.HttpStatusCode.OK)
