@@ -138,23 +138,17 @@ namespace AllaZa
             request.AddParameter("username", StaticStore.UserInfo.UserName);
             request.AddParameter("password", MD5Core.GetHashString(OldPassword));
             request.AddParameter("newpassword", MD5Core.GetHashString(NewPassword));
-            client.ExecuteAsync(request, m_callback =>
+            client.ExecuteAsync(request, m_restResponse =>
             {
                 // collapse the processing indicator
                 IsProcessing = Visibility.Collapsed;
 
-                if (m_callback.StatusCode == HttpStatusCode.OK)
+                if (m_restResponse.StatusCode == HttpStatusCode.OK)
                 {
                     // get remote response
-                    var user = JObject.Parse(m_callback.Content);
+                    var user = JObject.Parse(m_restResponse.Content);
 
                     // keep register login info
-                    var skydriveUserIdTmp = "";
-                    var skydrivePasswordTmp = "";
-                    skydriveUserIdTmp = StaticStore.UserInfo.SkydriveUserId;
-                    skydrivePasswordTmp = StaticStore.UserInfo.SkydrivePassword;
-
-                    var isRememberMe = StaticStore.UserInfo.IsRememberMe;
                     StaticStore.UserInfo = new UserInfoModel()
                     {
                         Id = user.Value<int>("RegisteredUserID"),
@@ -166,49 +160,49 @@ namespace AllaZa
                         FirstName = user.Value<string>("FirstName"),
                         LastName = user.Value<string>("LastName"),
                         VelvarenToken = user.Value<string>("VelvarenToken"),
-                        IsRememberMe = isRememberMe,
+                        IsRememberMe = StaticStore.UserInfo.IsRememberMe,
 
                         // special case for skydrive
-                        SkydriveUserId = skydriveUserIdTmp,
-                        SkydrivePassword = skydrivePasswordTmp,
+                        SkydriveUserId = StaticStore.UserInfo.SkydriveUserId,
+                        SkydrivePassword = StaticStore.UserInfo.SkydrivePassword,
                        
                     };
-                    var m = new DialogMessage(AppResources.ChangePasswordView_updateSuccess, (m_back) =>
+                    var messageBox = new DialogMessage(AppResources.ChangePasswordView_updateSuccess, (m_back) =>
                     {
                         OldPassword = "";
                         NewPassword = "";
                         ConfirmPassword = "";
                         App.PhoneApplicationFrameGoBack();
                     });
-                    m.Caption = AppResources.WebView_attention;
-                    Messenger.Default.Send<DialogMessage, ChangePasswordView>(m);
+                    messageBox.Caption = AppResources.WebView_attention;
+                    Messenger.Default.Send<DialogMessage, ChangePasswordView>(messageBox);
                 }
                 else
                 {
-                    _sendFailureMessage(m_callback);
+                    _sendFailureMessage(m_restResponse);
                 }
             });
         }
 
         private void _sendFailureMessage(IRestResponse m_restResponse)
         {
-            var m = new DialogMessage(AppResources.LoginView_checkNetwork, null);
+            var messageBox = new DialogMessage(AppResources.LoginView_checkNetwork, null);
             switch (m_restResponse.StatusCode.ToString())
             {
                 case "550":
-                    m = new DialogMessage(AppResources.Error550, null);
+                    messageBox = new DialogMessage(AppResources.Error550, null);
                     break;
                 case "553":
-                    m = new DialogMessage(AppResources.Error553, null);
+                    messageBox = new DialogMessage(AppResources.Error553, null);
                     break;
                 case "603":
-                    m = new DialogMessage(AppResources.Error603, null);
+                    messageBox = new DialogMessage(AppResources.Error603, null);
                     break;
                 default:
                     break;
             }
-            m.Caption = AppResources.Error;
-            Messenger.Default.Send<DialogMessage, ChangePasswordView>(m);
+            messageBox.Caption = AppResources.Error;
+            Messenger.Default.Send<DialogMessage, ChangePasswordView>(messageBox);
         }
     }
 }
