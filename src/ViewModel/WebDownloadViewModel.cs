@@ -77,22 +77,22 @@ namespace AllaZa.ViewModel
         /// <summary>
         /// Adds the ticked files of the page's list to the cart, each file once, and goes back
         /// </summary>
-        public static void AddToCart<TView>(ObservableCollection<FileItem> FileList)
+        public static void AddToCart<TView>(ObservableCollection<FileItem> fileList)
         {
             if (StaticStore.OrderList == null) { StaticStore.OrderList = new ObservableCollection<FileItem>(); }
 
             int addCount = 0;
             bool existOrNot;
-            foreach (FileItem temp_1 in FileList)
+            foreach (FileItem temp_fileItem in fileList)
             {
-                if (temp_1.IsAddToCart)
+                if (temp_fileItem.IsAddToCart)
                 {
                     existOrNot = false;
-                    foreach (FileItem temp_2 in StaticStore.OrderList)
+                    foreach (FileItem temp_orderItem in StaticStore.OrderList)
                     {
-                        if (temp_1.FileName == temp_2.FileName)
+                        if (temp_fileItem.FileName == temp_orderItem.FileName)
                         {
-                            temp_2.IsAddToCart = true;
+                            temp_orderItem.IsAddToCart = true;
                             existOrNot = true;
                             break;
                         }
@@ -100,7 +100,7 @@ namespace AllaZa.ViewModel
 
                     if (!existOrNot)
                     {
-                        StaticStore.OrderList.Add(temp_1);
+                        StaticStore.OrderList.Add(temp_fileItem);
                         addCount++;
                     }
                 }
@@ -126,19 +126,19 @@ namespace AllaZa.ViewModel
             if (StaticStore.UserInfo != null)
             {
                 DocDownloadSoapClient temp_client = new DocDownloadSoapClient();
-                temp_client.GetDownloadFilesCompleted += (s2, e2) =>
+                temp_client.GetDownloadFilesCompleted += (s, e) =>
                 {
-                    ObservableCollection<FileItem> temp_result = e2.Error == null ? e2.Result : null;
+                    ObservableCollection<FileItem> temp_result = e.Error == null ? e.Result : null;
                     FileList.Clear();
                     if (temp_result != null)
                     {
                         for (int i = 0; i < temp_result.Count; i++)
                         {
-                            foreach (FileItem temp_2 in StaticStore.OrderList)
+                            foreach (FileItem temp_orderItem in StaticStore.OrderList)
                             {
-                                if (temp_result[i].FileName == temp_2.FileName)
+                                if (temp_result[i].FileName == temp_orderItem.FileName)
                                 {
-                                    if (!temp_2.IsAddToCart) { break; }
+                                    if (!temp_orderItem.IsAddToCart) { break; }
                                     temp_result[i].IsAddToCart = true;
                                     break;
                                 }
