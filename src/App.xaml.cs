@@ -100,7 +100,7 @@ namespace AllaZa
                     IsolatedStorageSettings.ApplicationSettings["PushNotification"] = StaticStore.IsEnablePushNotification;
                 }
             }
-            catch (NullReferenceException m_nullEx)
+            catch (NullReferenceException)
             {
                 ;
             }
@@ -119,7 +119,7 @@ namespace AllaZa
                     IsolatedStorageSettings.ApplicationSettings["PushNotification"] = StaticStore.IsEnablePushNotification;
                 }
             }
-            catch (NullReferenceException m_nullEx)
+            catch (NullReferenceException)
             {
                 ;
             }
@@ -149,7 +149,6 @@ namespace AllaZa
 
             if (e.ExceptionObject.GetType().Equals(typeof(UriFormatException)))
             {
-                var ex = e.ExceptionObject;
                 e.Handled = true;
                 return;
             }

@@ -15,9 +15,6 @@ namespace AllaZa
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;    
     using System.Windows;
-    
-#if DEBUG
-#endif
 
     public class MainViewModel : ViewModelBase
     {

@@ -231,7 +231,7 @@ namespace AllaZa
             _proxyClient = new SkydriveAccessSoapClient();
             _proxyClient.LoginToSkydriveCompleted += (s, e) =>
             {
-                if (e.Error == null && e.Result == true)
+                if (e.Error == null && e.Result)
                 {
                     this.IsProcessing = Visibility.Collapsed;
                     StaticStore.UserInfo.SkydriveUserId = SkyUsername;
