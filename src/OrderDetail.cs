@@ -1,14 +1,12 @@
 namespace AllaZa
 {
     /// <summary>
-    /// Order Detail Model for printing options.
+    /// Order Detail Model for printing options: the print options for one file as shown on the
+    /// printing-option page. Each enum option is split into one bool per value so that radio
+    /// buttons can bind to it.
     /// </summary>
     public class OrderDetail
     {
-        /// <summary>
-        /// Print options for one file as shown on the printing-option page. Each enum option is
-        /// split into one bool per value so that radio buttons can bind to it.
-        /// </summary>
         private string _fileName;
         public string FileName
         {
